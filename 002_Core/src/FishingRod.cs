@@ -514,7 +514,7 @@ public class FishingRod : MonoBehaviour, IPointerDownHandler {
     private IEnumerator EmptyAllReels()
     {
         // Each reel drains for 0.1 s, one after another, starting from the current reel.
-        for (int i = m_currentLevel; i < m_rodLevel; ++i)
+        for (int i = m_currentLevel; i <= m_rodLevel; ++i)
         {
             float totalTime = 0.1f;
             float timer = totalTime;

@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+
+namespace Core.Utils
+{
+    public static class SnapShot
+    {
+        public static void TakeCanvasSnapshot(RectTransform area, Action<Texture2D> done)
+        {
+            Rect rect = area.rect;
+            Vector3 position = area.position;
+            Texture2D texture = new Texture2D((int)rect.width, (int)rect.height);
+            texture.ReadPixels(new Rect(position.x + rect.x, position.y + rect.y, rect.width, rect.height), 0, 0);
+            texture.Apply();
+            done(texture);
+        }
+    }
+}
