@@ -59,11 +59,13 @@ public abstract class GameTest : IDisposable
     /// </summary>
     protected string Do(params string[] commands)
     {
+        return Capture(() => Array.ForEach(commands, command => Host.Execute(command)));
+    }
+
+    protected string Capture(Action action)
+    {
         int start = m_output.ToString().Length;
-        foreach (string command in commands)
-        {
-            Host.Execute(command);
-        }
+        action();
         return m_output.ToString().Substring(start);
     }
 
