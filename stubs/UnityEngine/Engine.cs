@@ -274,12 +274,6 @@ namespace UnityEngine
         /// </summary>
         internal static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
         {
-            if (original is ScriptableObject)
-            {
-                T asset = (T)Activator.CreateInstance(original.GetType());
-                CopyFields(original, asset, new Dictionary<object, object>());
-                return asset;
-            }
             Dictionary<object, object> map = new Dictionary<object, object>();
             GameObject source = GameObjectOf(original);
             GameObject copy = CloneTree(source, map);

@@ -20,8 +20,6 @@ namespace UnityEngine
 
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 
-        public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
     }
 
@@ -128,7 +126,5 @@ namespace UnityEngine
         private static readonly System.Random s_random = new System.Random();
 
         public static float Range(float min, float max) => min + (float)s_random.NextDouble() * (max - min);
-
-        public static int Range(int min, int max) => max <= min ? min : s_random.Next(min, max);
     }
 }

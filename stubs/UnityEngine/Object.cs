@@ -17,11 +17,6 @@ namespace UnityEngine
             Engine.Destroy(obj);
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return Engine.Instantiate(original, null, false);
-        }
-
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays = false) where T : Object
         {
             return Engine.Instantiate(original, parent, worldPositionStays);

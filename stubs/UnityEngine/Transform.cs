@@ -16,11 +16,7 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
         public Vector3 localEulerAngles;
 
-        public Transform parent
-        {
-            get => m_parent;
-            set => SetParent(value);
-        }
+        public Transform parent => m_parent;
 
         public Vector3 position
         {
