@@ -24,11 +24,11 @@ public class FishManager : MonoBehaviour
         float foundDistance = float.MaxValue;
         foreach (FishData data in m_fishData)
         {
-            float distance = Mathf.Max(data.minDepth - depth, depth - data.maxDepth);
-            if (Mathf.Max(distance, 0) < foundDistance)
+            float distance = Mathf.Max(0, Mathf.Max(data.minDepth - depth, depth - data.maxDepth));
+            if (distance < foundDistance)
             {
                 found = data;
-                foundDistance = Mathf.Max(distance, 0);
+                foundDistance = distance;
             }
         }
         Fish fish = Instantiate(m_fishPrefab, transform);
