@@ -1,5 +1,6 @@
 using System.IO;
 using System.Text.RegularExpressions;
+using Core.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -60,7 +61,7 @@ public class PopUpTests : GameTest
         Assert.Equal(100f, content.localPosition.x);
         string shared = Do("press ShareButton2", "wait 1.1");
         Assert.Equal(-600f, content.localPosition.x);
-        Match image = Regex.Match(shared, @"\[share\] image of \d+ bytes with http://share.example/looper at (\S+)");
+        Match image = Regex.Match(shared, @"\[share\] image of \d+ bytes with " + Regex.Escape(EmbededCoreConfig.NATIVE_SHARE_LINK) + @" at (\S+)");
         Assert.True(image.Success, shared);
         Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(image.Groups[1].Value)[..2]);
         File.Delete(image.Groups[1].Value);
