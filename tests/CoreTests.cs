@@ -70,10 +70,12 @@ public class CoreTests : GameTest
 
     [Theory]
     [InlineData(60, 1)]
-    [InlineData(15, 0)]
+    [InlineData(20, 0)]
     public void SlowDeviceCheckAtLaunchKeepsTheFrameRatesVerdict(int framesPerSecond, int deviceType)
     {
         ResetSlowDeviceCheck();
+        // The check's first sample is the frame before launch, so that frame runs at the same rate.
+        Engine.Frame(1f / framesPerSecond);
         Scene.Build();
         Assert.False(SlowDeviceCheck.IsCheckNeeded());
         Engine.Run(100f / framesPerSecond, 1f / framesPerSecond);

@@ -145,13 +145,7 @@ namespace UnityEngine
 
         public void Play(string stateName)
         {
-            State state = m_states.Find(s => s.name == stateName);
-            if (state == null)
-            {
-                Debug.Log("Animator " + name + " has no state " + stateName);
-                return;
-            }
-            m_current = state;
+            m_current = m_states.Find(s => s.name == stateName);
             m_time = 0f;
         }
 

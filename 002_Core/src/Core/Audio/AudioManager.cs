@@ -14,13 +14,7 @@ namespace Core.Audio
 
         public void PlayOneShot(string clipName, float volume = 1f)
         {
-            AudioClip clip = Array.Find(m_clips, c => c.name == clipName);
-            if (clip == null)
-            {
-                Debug.Log("No audio clip named " + clipName);
-                return;
-            }
-            m_source.PlayOneShot(clip, volume);
+            m_source.PlayOneShot(Array.Find(m_clips, c => c.name == clipName), volume);
         }
     }
 }
