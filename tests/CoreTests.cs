@@ -69,9 +69,11 @@ public class CoreTests : GameTest
     }
 
     [Theory]
-    [InlineData(60, 1)]
-    [InlineData(20, 0)]
-    public void SlowDeviceCheckAtLaunchKeepsTheFrameRatesVerdict(int framesPerSecond, int deviceType)
+    [InlineData(60f, 1)]
+    [InlineData(20f, 0)]
+    [InlineData(25f, 0)]
+    [InlineData(28.2f, 1)]
+    public void SlowDeviceCheckAtLaunchKeepsTheFrameRatesVerdict(float framesPerSecond, int deviceType)
     {
         ResetSlowDeviceCheck();
         // The check's first sample is the frame before launch, so that frame runs at the same rate.

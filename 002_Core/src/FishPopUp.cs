@@ -33,7 +33,7 @@ public class FishPopUp : MonoBehaviour
         m_data = data;
         m_bonusMoney = bonusMoney;
         m_fishName.text = data.displayName;
-        m_displayImage.sprite = data.GetSeenImage();
+        m_displayImage.sprite = data.GetImageBasedOnSeen();
         m_coinValue.text = "Collect: $ " + data.coinValue;
 
         // Checked before CaughtFish, because CaughtFish stores this weight and the comparison

@@ -71,13 +71,16 @@ namespace Core.Utils {
             int threshold = THRESHOLD; //Number can be adjusted to test lower limit.
             int frameCountTest = FRAME_TEST;
             int counter = 0;
+            // Smoothing starts from the first frame's time, not from zero, which would inflate the
+            // early samples.
+            s_deltaTime = Time.deltaTime;
             while (counter < frameCountTest) {
                 counter++;
                 // Smooths frame time by moving it 10% toward each new delta, e.g. 0.02 s then a
                 // 0.04 s frame gives 0.022 s.
                 s_deltaTime += (Time.deltaTime - s_deltaTime) * 0.1f;
                 float fps = 1.0f / s_deltaTime;
-                s_avgFPS = (s_avgFPS * counter + fps) / (counter + 1);
+                s_avgFPS = (s_avgFPS * (counter - 1) + fps) / counter;
                 yield return null;
             }
             // An average below 28 fps marks the device slow.
