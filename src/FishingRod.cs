@@ -273,12 +273,12 @@ public class FishingRod : MonoBehaviour, IPointerDownHandler {
         StopAllCoroutines();
         m_state = States.NEXT_REEL_TRANSITION;
 
-        ReelData.Level reelLevel0 = GameDataBase.Instance.ReelData.ReelLevels[m_currentLevel];
+        ReelData.Level reelLevel = GameDataBase.Instance.ReelData.ReelLevels[m_currentLevel];
 
         // The timer counts down, so success means stopping late. With Time 2 and SucessPercentage
         // 20, the press must come with 0.4 s or less left.
-        bool sucessful = ((m_timer/reelLevel0.Time)*100) <= reelLevel0.SucessPercentage;
-        RodEvents.SendGoNextReelEvent(sucessful, reelLevel0.Time, m_currentLevel == m_rodLevel);
+        bool sucessful = ((m_timer/reelLevel.Time)*100) <= reelLevel.SucessPercentage;
+        RodEvents.SendGoNextReelEvent(sucessful, reelLevel.Time, m_currentLevel == m_rodLevel);
 
         ShowFeedback();
 
@@ -384,11 +384,11 @@ public class FishingRod : MonoBehaviour, IPointerDownHandler {
     /// </summary>
     private void ShowFeedback()
     {
-        ReelData.Level reelLevel0 = GameDataBase.Instance.ReelData.ReelLevels[m_currentLevel];
+        ReelData.Level reelLevel = GameDataBase.Instance.ReelData.ReelLevels[m_currentLevel];
 
-        bool perfect = ((m_timer / reelLevel0.Time) * 100) <= reelLevel0.SucessPercentage;
-        bool great = ((m_timer / reelLevel0.Time) * 100) <= (reelLevel0.SucessPercentage*2);
-        bool good = ((m_timer / reelLevel0.Time) * 100) <= (reelLevel0.SucessPercentage*3);
+        bool perfect = ((m_timer / reelLevel.Time) * 100) <= reelLevel.SucessPercentage;
+        bool great = ((m_timer / reelLevel.Time) * 100) <= (reelLevel.SucessPercentage*2);
+        bool good = ((m_timer / reelLevel.Time) * 100) <= (reelLevel.SucessPercentage*3);
         
         if (perfect)
         {
@@ -449,7 +449,7 @@ public class FishingRod : MonoBehaviour, IPointerDownHandler {
 
         if (perfect)
         {
-            yield return new WaitForSeconds(GENERIC_WAIT_TIME);
+            yield return new WaitForSeconds(PERFECT_WAIT_TIME);
         }
         else
         {
