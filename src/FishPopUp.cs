@@ -67,16 +67,16 @@ public class FishPopUp : MonoBehaviour
         float finalMaxWidth = m_targetImageDim.rect.width;
         float finalMaxHeight = m_targetImageDim.rect.height;
 
-        double test1 = finalMaxHeight * ratio;
+        double widthAtMaxHeight = finalMaxHeight * ratio;
 
-        if (test1 <= finalMaxWidth)
+        if (widthAtMaxHeight <= finalMaxWidth)
         {
-            ResizeRect((float)test1, finalMaxHeight);
+            ResizeRect((float)widthAtMaxHeight, finalMaxHeight);
         }
         else
         {
-            double test2 = finalMaxWidth / ratio;
-            ResizeRect(finalMaxWidth, (float)test2);
+            double heightAtMaxWidth = finalMaxWidth / ratio;
+            ResizeRect(finalMaxWidth, (float)heightAtMaxWidth);
         }
     }
 
