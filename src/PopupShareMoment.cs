@@ -216,12 +216,12 @@ public class PopupShareMoment : BaseBehaviour
     public static PopupShareMoment ShowPopup(int score, string shareLink)
     {
         GameObject prefab = Resources.Load(PREFAB_NAME) as GameObject;            
-        GameObject cell = Instantiate(prefab, ScreenManager.Instance.GetCanvas().transform);
+        GameObject popupObject = Instantiate(prefab, ScreenManager.Instance.GetCanvas().transform);
         // Last sibling draws above the rest of the canvas.
-        cell.transform.SetAsLastSibling();
+        popupObject.transform.SetAsLastSibling();
         // Kept statically so HidePopup can destroy the popup without a reference.
-        s_popupGameObject = cell;
-        PopupShareMoment popup = cell.GetComponent<PopupShareMoment>();
+        s_popupGameObject = popupObject;
+        PopupShareMoment popup = popupObject.GetComponent<PopupShareMoment>();
         popup.Initialize(score, shareLink);
         return popup;
     }
