@@ -15,7 +15,7 @@ namespace Core.Utils {
         private const string KEY_TYPE = "device_speed_check";
         private const string KEY_THRESHOLD = "device_speed_framerate";
 
-        private const int THRESHOLD = 28;
+        private const int THRESHOLD = 28; //Number can be adjusted to test lower limit.
         private const int FRAME_TEST = 100;
         #endregion
 
@@ -68,13 +68,11 @@ namespace Core.Utils {
         }
 
         static IEnumerator Update () {
-            int threshold = THRESHOLD; //Number can be adjusted to test lower limit.
-            int frameCountTest = FRAME_TEST;
             int counter = 0;
             // Smoothing starts from the first frame's time, not from zero, which would inflate the
             // early samples.
             s_deltaTime = Time.deltaTime;
-            while (counter < frameCountTest) {
+            while (counter < FRAME_TEST) {
                 counter++;
                 // Smooths frame time by moving it 10% toward each new delta, e.g. 0.02 s then a
                 // 0.04 s frame gives 0.022 s.
@@ -84,7 +82,7 @@ namespace Core.Utils {
                 yield return null;
             }
             // An average below 28 fps marks the device slow.
-            if (s_avgFPS < threshold) {
+            if (s_avgFPS < THRESHOLD) {
                 s_deviceType = SLOW;
             } else {
                 s_deviceType = NORMAL;
@@ -94,7 +92,7 @@ namespace Core.Utils {
             Debug.Log ("Device type " + s_deviceType);
             // Saved so later runs skip the test; if the coroutine stops early, nothing is stored.
             PlayerPrefs.SetInt (KEY_TYPE, s_deviceType);
-            PlayerPrefs.SetInt (KEY_THRESHOLD, threshold);
+            PlayerPrefs.SetInt (KEY_THRESHOLD, THRESHOLD);
         }
         #endregion
     }
