@@ -66,10 +66,10 @@ public class ReelLevel : MonoBehaviour {
             m_perfectArea.fillAmount = value;
         }
 
-        bool OriginOpposite = m_origin == 0;
+        bool originLeft = m_origin == 0;
 
         // The arrow crosses the 390-unit width and is mirrored for origin 1.
-        float posX = Mathf.Lerp(OriginOpposite? 0 : m_arrowParentSizeX, OriginOpposite ? m_arrowParentSizeX : 0, value);
+        float posX = Mathf.Lerp(originLeft? 0 : m_arrowParentSizeX, originLeft ? m_arrowParentSizeX : 0, value);
 
         Vector2 pos = m_arrow.transform.GetComponent<RectTransform>().anchoredPosition;
         pos.x = posX;
