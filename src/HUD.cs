@@ -113,8 +113,7 @@ public class HUD : MonoBehaviour
             PlayerPrefs.SetInt(COLLECTION_FTUE_SAVE, gamesPlayed);
         }
 
-        bool hasSeenPopUp = false;
-        hasSeenPopUp = PlayerPrefs.GetInt(COLLECTION_FTUE_SEEN_SAVE, 0) == 1;
+        bool hasSeenPopUp = PlayerPrefs.GetInt(COLLECTION_FTUE_SEEN_SAVE, 0) == 1;
 
         if (gamesPlayed >= 2 && hasSeenPopUp == false)
         {
